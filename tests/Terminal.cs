@@ -1,0 +1,39 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace map2obj.Tests {
+    static class Terminal {
+        /// <summary>
+        /// Starts the built program in a terminal (util-linux script) in the given folder, sends a key
+        /// and a newline, and returns its exit code and what it showed on the screen.
+        /// </summary>
+        public static (int ExitCode, string Screen) Run(string folder) {
+            var dll = Path.Combine(AppContext.BaseDirectory, "map2obj.dll");
+            var start = new ProcessStartInfo("script") {
+                WorkingDirectory = folder,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+            };
+            foreach (var arg in new[] { "-qec", "dotnet \"" + dll + "\"", "/dev/null" }) {
+                start.ArgumentList.Add(arg);
+            }
+            using var process = Process.Start(start)!;
+            var screen = process.StandardOutput.ReadToEndAsync();
+            process.StandardInput.WriteLine("x");
+            process.StandardInput.Flush();
+            if (!process.WaitForExit(60000)) {
+                process.Kill(true);
+                Assert.Fail("map2obj did not end after a key press: " + screen.Result);
+            }
+            return (process.ExitCode, screen.Result);
+        }
+
+        public static string NewFolder() {
+            var folder = Path.Combine(Path.GetTempPath(), "map2obj-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+    }
+}
