@@ -93,9 +93,9 @@ namespace map2obj {
 
                 // OBJ indices are 1-based, so each 0-based source index gets 1 added.
                 File.AppendAllText(file_obj,
-                                        "f " + (int.Parse(faceDef[3]) + 1)
+                                        "f " + (int.Parse(faceDef[2]) + 1)
+                                        + "// " + (int.Parse(faceDef[3]) + 1)
                                         + "// " + (int.Parse(faceDef[4]) + 1)
-                                        + "// " + (int.Parse(faceDef[5]) + 1)
                                         + "//" + "\n"
                 );
 
