@@ -5,7 +5,7 @@ namespace map2obj.Tests {
     public class ProgramTests {
         [Fact]
         public void MissingMapPrintsErrorAndWritesNothing() {
-            var folder = Terminal.NewFolder();
+            var folder = Directory.CreateTempSubdirectory("map2obj-").FullName;
 
             var (exitCode, screen) = Terminal.Run(folder);
 
@@ -16,7 +16,7 @@ namespace map2obj.Tests {
 
         [Fact]
         public void ConvertsMapToObjWithOneGroupPerMaterialRun() {
-            var folder = Terminal.NewFolder();
+            var folder = Directory.CreateTempSubdirectory("map2obj-").FullName;
             File.WriteAllText(Path.Combine(folder, "map.txt"),
                 "5\n0 0 0\n1 0 0\n1 1 0\n0 1 0\n0.5 0.5 1\n" +
                 "4\n15  0 0 1 2 1\n1 1 0 1 4 0\n15 0 0 2 3 1\n15 2 1 2 4 9\n");

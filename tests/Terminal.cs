@@ -11,29 +11,19 @@ namespace map2obj.Tests {
         /// </summary>
         public static (int ExitCode, string Screen) Run(string folder) {
             var dll = Path.Combine(AppContext.BaseDirectory, "map2obj.dll");
-            var start = new ProcessStartInfo("script") {
+            var start = new ProcessStartInfo("script", ["-qec", "dotnet \"" + dll + "\"", "/dev/null"]) {
                 WorkingDirectory = folder,
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
             };
-            foreach (var arg in new[] { "-qec", "dotnet \"" + dll + "\"", "/dev/null" }) {
-                start.ArgumentList.Add(arg);
-            }
             using var process = Process.Start(start)!;
             var screen = process.StandardOutput.ReadToEndAsync();
             process.StandardInput.WriteLine("x");
-            process.StandardInput.Flush();
             if (!process.WaitForExit(60000)) {
                 process.Kill(true);
                 Assert.Fail("map2obj did not end after a key press: " + screen.Result);
             }
             return (process.ExitCode, screen.Result);
-        }
-
-        public static string NewFolder() {
-            var folder = Path.Combine(Path.GetTempPath(), "map2obj-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            return folder;
         }
     }
 }
